@@ -887,7 +887,7 @@ namespace Accessibility
             {
                 return m_questsMenu?.GetHelp();
             }
-            if (m_curState == State.REWARDS_TRACK_MENU)
+            if (m_curState == State.REWARDS_TRACK_MENU || m_curState == State.EVENT_REWARD_TRACK)
             {
                 return m_rewardsTrackMenu?.GetHelp();
             }
@@ -1570,14 +1570,18 @@ namespace Accessibility
         }
 
         /// <summary>
-        /// Only the recent view is rebuilt after a claim. From a subcategory list, the state is
-        /// left as it is.
+        /// The list the claim was made from is rebuilt and read again: the recent view, or the
+        /// current subcategory's list.
         /// </summary>
         internal void OnAchievementClaimed()
         {
             if (m_currentSubcategory == null)
             {
                 ReadRecentAchievements();
+            }
+            else
+            {
+                ReadAchievementSubcategory(m_currentSubcategory);
             }
         }
 

@@ -1,0 +1,5 @@
+// Stand-in for the game's achievement record.
+public class AchievementDbfRecord : DbfRecord
+{
+    public RewardListDbfRecord RewardListRecord { get; set; }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the game's save-data keys.
+public enum GameSaveKeyId
+{
+    PLAYER_FLAGS,
+}
