@@ -55,10 +55,9 @@ namespace Accessibility.Tests
         }
 
         [Fact]
-        public void PaidSidesCountAndClaimOnlyOnceUnlocked()
+        public void PaidSidesCountAndClaimOnceUnlocked()
         {
-            Assert.Equal(new[] { "Claim 3 rewards" }, OpenRewards().Send("enter"));
-
+            // Locked, the count is 3 (CountLevelAndClaimOneLevel); unlocked, levels 1, 3 and 5 add their paid sides.
             var journal = OpenRewards(host => RewardTrackManager.Get().GetRewardTrack(Assets.Global.RewardTrackType.GLOBAL).UnlockPremiumRewards());
 
             Assert.Equal(new[] { "Claim 6 rewards", "Claim 5 rewards" }, journal.Send("enter", "enter"));
