@@ -58,8 +58,6 @@ namespace JournalExample
             AddTabButton("TavernGuideButton/JournalButtonTab/Root", JournalTrayDisplay.JournalTab.TavernGuide);
             AddTabButton("Events_WaxSeal", JournalTrayDisplay.JournalTab.Event);
             Child(Widget.gameObject, "Root/JournalInnerTrayManager/JournalInnerTrayManager/Root/TavernGuide").AddComponent<TavernGuideTabDisplay>();
-            Child(Widget.gameObject, QuestLogPath + "/DailySpecific/DailyQuestList/QuestList/Root");
-            Child(Widget.gameObject, QuestLogPath + "/WeeklySpecific/WeeklyQuestList/QuestList/Root");
             new GameObject("OverlayUI").AddComponent<OverlayUI>();
             RewardTrackManager.Get().RewardAcknowledged += AccessibleJournal.Get().OnTrackRewardAckd;
 
