@@ -84,8 +84,8 @@ namespace JournalExample
         }
 
         /// <summary>
-        /// A running event with a letter, a track-choice prompt, two tracks at level 1 and two
-        /// quests, the second of them a chain quest.
+        /// A running event with a letter, a track-choice prompt, two tracks at level 1 (the second
+        /// with a choice there) and two quests, the second of them a chain quest.
         /// </summary>
         private static void AddEvent(JournalHost host)
         {
@@ -100,7 +100,7 @@ namespace JournalExample
                 Amounts("1 card pack", Assets.RewardItem.RewardType.BOOSTER, 1), null,
                 Amounts("100 gold", Assets.RewardItem.RewardType.GOLD, 100), null);
             AddTrack(FlameTrackId, "Flame Path", Assets.Global.RewardTrackType.EVENT, 1, 200, 500,
-                Amounts("50 dust", Assets.RewardItem.RewardType.DUST, 50), null,
+                ChooseOne("50 dust or 1 card pack", Item(Assets.RewardItem.RewardType.DUST, 50), Item(Assets.RewardItem.RewardType.BOOSTER, 1)), null,
                 Amounts("2 card packs", Assets.RewardItem.RewardType.BOOSTER, 2), null,
                 Amounts("100 dust", Assets.RewardItem.RewardType.DUST, 100), null);
 
@@ -131,14 +131,14 @@ namespace JournalExample
 
         /// <summary>
         /// Two categories. Adventure's Journeys subcategory has 13 achievements in two sections:
-        /// claimed ones, a claimable plain reward (101), a claimable choice (102), a tiered one and
-        /// ones in progress. Seven are completed in all.
+        /// claimed ones, a claimable plain reward (101), a claimable choice with a deck among it
+        /// (102), a tiered one and ones in progress. Seven are completed in all.
         /// </summary>
         private static void AddAchievements()
         {
             RewardListDbfRecord gold = Amounts("100 gold", Assets.RewardItem.RewardType.GOLD, 100);
-            RewardListDbfRecord choice = ChooseOne("2 card packs or 100 dust",
-                Item(Assets.RewardItem.RewardType.BOOSTER, 2), Item(Assets.RewardItem.RewardType.DUST, 100));
+            RewardListDbfRecord choice = ChooseOne("2 card packs, 100 dust or a deck",
+                Item(Assets.RewardItem.RewardType.BOOSTER, 2), Item(Assets.RewardItem.RewardType.DUST, 100), DeckReward(402));
             var journeys = new DataModelList<AchievementDataModel>
             {
                 Achievement(101, "First Steps", "Win your first game.", 10, 1, 1, "2026-11-20", false, gold),

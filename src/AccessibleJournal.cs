@@ -73,6 +73,7 @@ namespace Accessibility
         DataModelList<AchievementDataModel> m_currentAchievementList = null;
 
         bool m_achievementChooseOne = false;
+        bool m_eventChooseOne = false;
         int m_currentAchievement = -1;
 
         /// <summary>
@@ -835,7 +836,14 @@ namespace Accessibility
                 {
                     // Claims whichever reward is still selected in m_chooseOneRewards. The deck
                     // preview does not change that selection.
-                    ClaimChooseOneReward(m_chooseOneRewards.GetItemBeingRead());
+                    if (m_achievementChooseOne)
+                    {
+                        ClaimAchievementChooseOneReward(m_currentAchievement, m_chooseOneRewards.GetItemBeingRead());
+                    }
+                    else
+                    {
+                        ClaimChooseOneReward(m_chooseOneRewards.GetItemBeingRead());
+                    }
                 } 
                 else if (AccessibleKey.BACK.IsPressed())
                 {
@@ -1086,7 +1094,7 @@ namespace Accessibility
         /// <summary>
         /// Chooses the paid or free reward list that matches the side picked by
         /// ClaimNextTrackReward. It also clears the achievement flag, so confirming claims from the
-        /// track.
+        /// track, and notes whether that track is the event's.
         /// </summary>
         private void ReadChooseOneRewards(RewardTrackLevelDbfRecord record, bool forPaidTrack)
         {
@@ -1095,6 +1103,7 @@ namespace Accessibility
                 : record.FreeRewardListRecord;
 
             m_achievementChooseOne = false;
+            m_eventChooseOne = m_curState == State.EVENT_REWARD_TRACK;
 
             if (rewardListRecord == null)
             {
@@ -1243,7 +1252,7 @@ namespace Accessibility
 
             if (IsChooseOneReward(nextReward, isPaidTrack))
             {
-                m_curState = State.CLAIMING_REWARD;
+                m_curState = m_eventChooseOne ? State.CLAIMING_EVENT_REWARD : State.CLAIMING_REWARD;
                 GetRewardTrack().ClaimReward(nextReward.RewardTrackId, nextReward.Level, isPaidTrack, chosen.GetDataModel().AssetId);
             }
             else
@@ -1339,12 +1348,14 @@ namespace Accessibility
         }
 
         /// <summary>
-        /// The event track is used only while in VIEWING_EVENT or EVENT_REWARD_TRACK. In every
-        /// other state, including CLAIMING_EVENT_REWARD, the journal's own track type is used.
+        /// The event track is used while in VIEWING_EVENT, EVENT_REWARD_TRACK or
+        /// CLAIMING_EVENT_REWARD, and while choosing a reward that came from the event track. In
+        /// every other state the journal's own track type is used.
         /// </summary>
         private Hearthstone.Progression.RewardTrack GetRewardTrack()
         {
-            if (m_curState == State.VIEWING_EVENT || m_curState == State.EVENT_REWARD_TRACK)
+            if (m_curState == State.VIEWING_EVENT || m_curState == State.EVENT_REWARD_TRACK || m_curState == State.CLAIMING_EVENT_REWARD
+                || (m_eventChooseOne && (m_curState == State.CHOOSING_REWARD || m_curState == State.CONFIRMING_DECK_CHOICE)))
             {
                 return RewardTrackManager.Get().GetCurrentEventRewardTrack();
             }

@@ -48,6 +48,10 @@ namespace Accessibility.Tests
             Assert.Equal(new[] { "Choose one", "2 booster" }, spoken[21..23]);
             Assert.Equal(new[] { "Explorer", "Visit every mode." }, spoken[28..30]);
             Assert.StartsWith("Use the up and down arrows to read the achievements", spoken.Last());
+
+            // A deck choice is claimed from the achievement after its confirmation.
+            string[] deck = RunFromJourneys("down", "enter", "down", "down", "enter", "enter", "enter", "down");
+            Assert.Equal(new[] { "Explorer", "Visit every mode." }, deck[^5..^3]);
         }
 
         [Fact]

@@ -25,6 +25,8 @@ namespace Accessibility.Tests
             Assert.Equal(new[] { "Fair Warm-up", "Snowball Fight" }, new[] { journal.Send("enter")[0], journal.Send("down")[0] });
             Assert.Equal(new[] { "Winter Fair", "Quests", "Rewards", "Claim 1 rewards" }, journal.Send("back", "down", "enter"));
             Assert.Equal(new[] { MenuHelp }, journal.Send("help"));
+            // The choice on the event track's level 1 is claimed there, not on the global track.
+            Assert.Equal(new[] { "Choose one", "50 dust" }, journal.Send("enter"));
             Assert.Equal(new[] { "Claim 0 rewards" }, journal.Send("enter"));
         }
 
