@@ -610,7 +610,6 @@ namespace Accessibility
             foreach (int track in enumList)
             {
                 var strings = new List<string>();
-                var eventRecord = GameDbf.EventRewardTrack.GetRecord(track);
 
                 var rewardTrackRecord = GameDbf.RewardTrack.GetRecord(track);
                 if (rewardTrackRecord != null)

@@ -2,7 +2,6 @@
 public static class GameDbf
 {
     public static Dbf<RewardTrackDbfRecord> RewardTrack;
-    public static Dbf<EventRewardTrackDbfRecord> EventRewardTrack;
     public static Dbf<RewardItemDbfRecord> RewardItem;
     public static Dbf<DeckTemplateDbfRecord> DeckTemplate;
     public static Dbf<AchievementDbfRecord> Achievement;
@@ -11,7 +10,6 @@ public static class GameDbf
     public static void Reset()
     {
         RewardTrack = new Dbf<RewardTrackDbfRecord>();
-        EventRewardTrack = new Dbf<EventRewardTrackDbfRecord>();
         RewardItem = new Dbf<RewardItemDbfRecord>();
         DeckTemplate = new Dbf<DeckTemplateDbfRecord>();
         Achievement = new Dbf<AchievementDbfRecord>();
