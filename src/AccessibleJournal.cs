@@ -195,8 +195,7 @@ namespace Accessibility
                     GameSaveKeySubkeyId.PLAYER_FLAGS_HAS_COMPLETED_TAVERN_GUIDE,
                     out completedTavernGuide))
                 {
-                    var completed = completedTavernGuide == 1;
-                    if (completed)
+                    if (completedTavernGuide == 1)
                     {
                         m_mainMenu.AddOption(GameStrings.Get("GLUE_PROGRESSION_QUESTS_TITLE"),
                             () => SwitchToTab(Hearthstone.Progression.JournalTrayDisplay.JournalTab.Quest, questButton));
@@ -604,10 +603,9 @@ namespace Accessibility
         void ChooseEventTrack(DataModelList<int> trackList, string prompt)
         {
             m_curState = State.CHOOSING_EVENT_REWARD_TRACK;
-            var enumList = trackList.ToList();
             m_chooseRewardTrackMenu = new AccessibleHorizontalMenu<AccessibleMultilineText>(this, prompt);
             
-            foreach (int track in enumList)
+            foreach (int track in trackList)
             {
                 var strings = new List<string>();
 
@@ -668,12 +666,11 @@ namespace Accessibility
 
             // Chain quests are sorted to the front before the spoken list is built, so the list
             // order follows that sort.
-            questListDataModel.Quests.Sort(new System.Comparison<QuestDataModel>(QuestManager.SortChainQuestsToFront));
-            var enumList = questListDataModel.Quests.ToList();
+            questListDataModel.Quests.Sort(QuestManager.SortChainQuestsToFront);
 
             var questList = new List<AccessibleQuest>();
 
-            foreach(var quest in enumList)
+            foreach(var quest in questListDataModel.Quests)
             {
                 var item = new AccessibleQuest(this, quest, null);
                 questList.Add(item);
@@ -1055,8 +1052,7 @@ namespace Accessibility
                 return;
             }
             RewardTrackLevelDbfRecord nextReward = unclaimedRewards.First();
-            var level = nextReward.Level;
-            PegasusUtil.PlayerRewardTrackLevelState playerLevelState = GetRewardTrack().GetPlayerRewardTrackLevelState(level);
+            PegasusUtil.PlayerRewardTrackLevelState playerLevelState = GetRewardTrack().GetPlayerRewardTrackLevelState(nextReward.Level);
             bool isPaidTrack;
 
             // With no free status recorded, the paid side is claimed. Otherwise the paid side is
@@ -1179,7 +1175,7 @@ namespace Accessibility
                 // If skin-only reward, remove any rewards that the player currently owns
                 if(!skinsOnlyReward || !(CollectionManager.Get().IsCardOwned(GameUtils.TranslateDbIdToCardId(GameDbf.RewardItem.GetRecord(dataModel.AssetId).CardRecord.ID))))
                 {
-                    items.Add(new AccessibleRewardItemDataModel(this, factoryResults[0]));
+                    items.Add(new AccessibleRewardItemDataModel(this, dataModel));
                 }
             }
 
@@ -1235,8 +1231,7 @@ namespace Accessibility
             }
             
             RewardTrackLevelDbfRecord nextReward = unclaimedRewards.First();
-            var level = nextReward.Level;
-            PegasusUtil.PlayerRewardTrackLevelState playerLevelState = GetRewardTrack().GetPlayerRewardTrackLevelState(level);
+            PegasusUtil.PlayerRewardTrackLevelState playerLevelState = GetRewardTrack().GetPlayerRewardTrackLevelState(nextReward.Level);
             bool isPaidTrack;
 
 
