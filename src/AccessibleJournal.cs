@@ -42,7 +42,7 @@ namespace Accessibility
             CLAIMING_EVENT_REWARD,
         }
 
-        int prevPage = -1;
+        int m_prevTabIndex = -1;
         private State m_curState = State.LOADING;
 
         Hearthstone.UI.Widget m_JournalWidget = null;
@@ -248,11 +248,11 @@ namespace Accessibility
         /// </summary>
         internal IEnumerator OnTabChanged(Hearthstone.DataModels.JournalMetaDataModel data)
         {
-            if(prevPage == data.TabIndex)
+            if(m_prevTabIndex == data.TabIndex)
             {
                 yield return null;
             }
-            prevPage = data.TabIndex;
+            m_prevTabIndex = data.TabIndex;
             AccessibilityUtils.LogDebug($"AccessibleJournal.OnTabChanged({data.TabIndex})");
             if (data.TabIndex == (int)Hearthstone.Progression.JournalTrayDisplay.JournalTab.Achievment)
             {
@@ -1288,8 +1288,8 @@ namespace Accessibility
 
                 if (freeRewards != null)
                 {
-                    int freeRewardTracks = freeRewards.RewardItems?.Count ?? 0;
-                    if (freeRewardTracks > 0 && !ProgressUtils.HasClaimedRewardTrackReward((Hearthstone.Progression.RewardTrack.RewardStatus)playerLevelState.FreeRewardStatus))
+                    int freeRewardItemCount = freeRewards.RewardItems?.Count ?? 0;
+                    if (freeRewardItemCount > 0 && !ProgressUtils.HasClaimedRewardTrackReward((Hearthstone.Progression.RewardTrack.RewardStatus)playerLevelState.FreeRewardStatus))
                     {
                         unclaimedRewardsCount++;
                     }
@@ -1297,8 +1297,8 @@ namespace Accessibility
 
                 if (arePremiumRewardsUnlocked && paidRewards != null)
                 {
-                    int paidRewardTracks = paidRewards.RewardItems?.Count ?? 0;
-                    if (paidRewardTracks > 0 && !ProgressUtils.HasClaimedRewardTrackReward((Hearthstone.Progression.RewardTrack.RewardStatus)playerLevelState.PaidRewardStatus))
+                    int paidRewardItemCount = paidRewards.RewardItems?.Count ?? 0;
+                    if (paidRewardItemCount > 0 && !ProgressUtils.HasClaimedRewardTrackReward((Hearthstone.Progression.RewardTrack.RewardStatus)playerLevelState.PaidRewardStatus))
                     {
                         unclaimedRewardsCount++;
                     }
@@ -1408,17 +1408,17 @@ namespace Accessibility
                 .Take(5)
                 .ToDataModelList();
 
-            DataModelList<AchievementDataModel> oldList = new DataModelList<AchievementDataModel>();
+            DataModelList<AchievementDataModel> recentAchievements = new DataModelList<AchievementDataModel>();
 
             m_currentCategory = null;
             m_currentSubcategory = null;
 
             for (int i = 0; i < achievementList.Count; i++)
             {
-                oldList.Add(achievementList[i]);
+                recentAchievements.Add(achievementList[i]);
             }
 
-            ReadAchievementList(oldList, () => ReadAchievementCats());
+            ReadAchievementList(recentAchievements, () => ReadAchievementCats());
         }
 
         void ReadAchievementCategory(AchievementCategoryDataModel data)
@@ -1433,7 +1433,7 @@ namespace Accessibility
 
             for (int i = 0; i < subCats.Count; i++)
             {
-                AchievementSubcategoryDataModel cat = subCats[i];
+                AchievementSubcategoryDataModel subCat = subCats[i];
                 m_achievementSubcategoryMenu.AddOption
                 (
                     LocalizationUtils.Format(LocalizationKey.ACHIEVEMENT_CATEGORY_ITEM,
@@ -1444,7 +1444,7 @@ namespace Accessibility
                         subCats[i].Stats.CompletedAchievements,
                         subCats[i].Stats.TotalAchievements
                     ),
-                    () => ReadAchievementSubcategory(cat)
+                    () => ReadAchievementSubcategory(subCat)
                 );
             }
             m_achievementSubcategoryMenu.StartReading();
@@ -1456,7 +1456,7 @@ namespace Accessibility
 
             DataModelList<AchievementSectionDataModel> sections = data.Sections.Sections;
 
-            DataModelList<AchievementDataModel> oldList = new DataModelList<AchievementDataModel>();
+            DataModelList<AchievementDataModel> achievements = new DataModelList<AchievementDataModel>();
 
             m_currentSubcategory = data;
 
@@ -1465,11 +1465,11 @@ namespace Accessibility
             {
                 for (int j = 0; j < sections[i].Achievements.Achievements.Count; j++)
                 {
-                    oldList.Add(sections[i].Achievements.Achievements[j]);
+                    achievements.Add(sections[i].Achievements.Achievements[j]);
                 }
             }
 
-            ReadAchievementList(oldList, () => ReadAchievementCategory(m_currentCategory));
+            ReadAchievementList(achievements, () => ReadAchievementCategory(m_currentCategory));
         }
 
         /// <summary>
